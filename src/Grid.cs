@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// No members, so adding this component gives no behaviour.
+/// </summary>
+public class Grid : MonoBehaviour 
+{
+
+}

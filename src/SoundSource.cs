@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections;
+
+public class SoundSource : MonoBehaviour
+{	
+	public static bool soundOn = true;
+	private float volume = 1;
+	/// <summary>
+	/// true means a toggle is in progress and further toggles are blocked.
+	/// </summary>
+	private bool canSwitch = false;
+	
+	public void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+	
+	void Start()
+	{
+		// Keeps the configured volume so it can be restored when sound is turned back on.
+		volume = audio.volume;
+	}
+	
+	void Update()
+	{
+		// Held key restarts the coroutine every frame; the 0.3 second lock stops it flipping every
+		// frame.
+		if(Input.GetKey(KeyCode.M))
+			StartCoroutine(SwitchSoundOff());
+	}
+	
+	public IEnumerator SwitchSoundOff()
+	{
+		if(!canSwitch)
+		{
+			canSwitch = true;
+			soundOn = !soundOn;
+			
+			if(soundOn)
+				audio.volume = volume;
+			
+			else
+				audio.volume = 0;
+			
+			yield return new WaitForSeconds(0.3f);
+			canSwitch = false;
+		}
+	}
+}
