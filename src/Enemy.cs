@@ -69,8 +69,12 @@ public class Enemy : MonoBehaviour
 					reachedTarget = true;
 			}
 			
+			// At rest it attacks the MacGuffin it was told.
 			if(reachedTarget)
+			{
+				StartCoroutine(Attack());
 				return;
+			}
 			
 			if(currentWaypoint && Vector3.Distance(transform.position, currentWaypoint.transform.position) <= activationRange)
 			{
