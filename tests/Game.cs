@@ -51,7 +51,7 @@ public class Game
 	/// <summary>
 	/// Scene 1 started on its own, as the design allows; after one frame the first enemy is out.
 	/// </summary>
-	protected static void Cave()
+	protected static void LoadCave()
 	{
 		Host.Load(1);
 		Frames(1);
