@@ -9,6 +9,7 @@ for (string line; (line = Console.ReadLine()) != null;)
 {
 	string[] words = line.Trim().Split(' ', 2);
 	string rest = words.Length > 1 ? words[1] : "";
+	string[] values = rest.Split(' ');
 	try
 	{
 		switch (words[0])
@@ -26,10 +27,10 @@ for (string line; (line = Console.ReadLine()) != null;)
 				Input.keys.Remove(Enum.Parse<KeyCode>(rest));
 				break;
 			case "axis":
-				Input.axes[rest.Split(' ')[0]] = float.Parse(rest.Split(' ')[1]);
+				Input.axes[values[0]] = float.Parse(values[1]);
 				break;
 			case "mouse":
-				Input.mousePosition = new Vector3(float.Parse(rest.Split(' ')[0]), float.Parse(rest.Split(' ')[1]), 0);
+				Input.mousePosition = new Vector3(float.Parse(values[0]), float.Parse(values[1]), 0);
 				break;
 			case "click":
 				GUI.clicks.Add(rest);
