@@ -35,7 +35,7 @@ public class Enemy : MonoBehaviour
 	
 	void Update()
 	{
-		// Player lookup is repeated every frame until found; MoveToAttack needs a non-null player.
+		// Player lookup is repeated every frame until found; with no player MoveToAttack keeps to the path.
 		if(!player)
 			player = (GameObject)GameObject.FindGameObjectWithTag("Player");
 				
@@ -53,7 +53,7 @@ public class Enemy : MonoBehaviour
 	{
 		// Player proximity takes priority: while within 20 units the enemy does not move along its
 		// path at all.
-		if(Vector3.Distance(transform.position, player.transform.position) <= 20)
+		if(player && Vector3.Distance(transform.position, player.transform.position) <= 20)
 			StartCoroutine(AttackPlayer());
 			
 		else if(waypoints.Length > 0)

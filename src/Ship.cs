@@ -19,7 +19,7 @@ public class Ship : MonoBehaviour
 		if(Gui.score >= Gui.numberOfParts)
 		{
 			// activated makes EndGame run only once, even though this check repeats every frame.
-			if(Vector3.Distance(transform.position, player.transform.position) <= 20 && !activated)
+			if(player && Vector3.Distance(transform.position, player.transform.position) <= 20 && !activated)
 				EndGame();
 		}
 	}

@@ -23,9 +23,8 @@ public class SoundSource : MonoBehaviour
 	
 	void Update()
 	{
-		// Held key restarts the coroutine every frame; the 0.3 second lock stops it flipping every
-		// frame.
-		if(Input.GetKey(KeyCode.M))
+		// One switch a press; the 0.3 second lock stops presses that come quicker.
+		if(Input.GetKeyDown(KeyCode.M))
 			StartCoroutine(SwitchSoundOff());
 	}
 	

@@ -90,13 +90,14 @@ public class Cave : Game
 	{
 		EnemyController spawner = Get<EnemyController>("EnemyController");
 		Transform[][] lanes = { spawner.waypoints01, spawner.waypoints02, spawner.waypoints03, spawner.waypoints04 };
+		GameObject macGuffin = Find("MacGuffin");
 		for (int i = 0; i < 20; i++)
 		{
 			Enemy enemy = Enemies()[i];
 			Assert.Equal(i + 1, Enemies().Count);
 			Assert.InRange(Vector3.Distance(lanes[i % 4][0].position, enemy.transform.position), 0, 0.5f);
 			Assert.Equal(lanes[i % 4], enemy.waypoints);
-			Assert.Same(Find("MacGuffin"), enemy.macGuffin);
+			Assert.Same(macGuffin, enemy.macGuffin);
 			Frames(50);
 		}
 		Assert.Equal(20, Enemies().Count);
@@ -171,6 +172,12 @@ public class Cave : Game
 		Assert.False(player);
 		Assert.Equal(1, Count("Player Remains(Clone)"));
 		Assert.Contains("NOOOOOOOOOOO", Drawn);
+		Enemy enemy = Enemies()[0];
+		Vector3 at = enemy.transform.position;
+		Gui.score = 20;
+		Frames(1);
+		Assert.NotEqual(at, enemy.transform.position);
+		Assert.DoesNotContain("Exception", output.ToString());
 		Gui.score = 3;
 		Gui.integrity = 40;
 		Click("Continue");

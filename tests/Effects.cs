@@ -5,7 +5,7 @@ using Xunit;
 public class Effects : Game
 {
 	[Fact]
-	public void MSwitchesTheMusicOncePerThreeTenthsOfASecond()
+	public void EachPressOfMSwitchesTheMusicOnce()
 	{
 		Host.Load(0);
 		Frames(1);
@@ -13,8 +13,11 @@ public class Effects : Game
 		Input.keys.Add(KeyCode.M);
 		Frames(1);
 		Assert.True(!SoundSource.soundOn && music.volume == 0);
-		Frames(15);
+		Frames(30);
 		Assert.False(SoundSource.soundOn);
+		Input.keys.Clear();
+		Frames(1);
+		Input.keys.Add(KeyCode.M);
 		Frames(1);
 		Assert.True(SoundSource.soundOn && music.volume == 1);
 		Input.keys.Clear();

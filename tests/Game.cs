@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Each test starts the example's scenes on a reset engine, with the game's statics as at launch and
-/// what the engine prints kept in output.
+/// what the engine prints, errors too, kept in output.
 /// </summary>
 public class Game
 {
@@ -24,6 +24,7 @@ public class Game
 		GuiController.guiActive = SoundSourceController.soundActive = false;
 		SoundSource.soundOn = true;
 		System.Console.SetOut(output);
+		System.Console.SetError(output);
 	}
 
 	protected static void Frames(int count)

@@ -24,10 +24,16 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
 		public static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition;
 
 		public static bool GetKey(KeyCode key) => keys.Contains(key);
+
+		/// <summary>
+		/// True in the frame the key went down: held now, not at the end of the frame before.
+		/// </summary>
+		public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastKeys.Contains(key);
 
 		public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 	}
@@ -108,6 +114,7 @@ namespace UnityEngine
 			errors.Clear();
 			frame = 0;
 			Input.keys.Clear();
+			Input.lastKeys.Clear();
 			Input.axes.Clear();
 			Input.mousePosition = default;
 			GUI.drawn.Clear();
@@ -210,8 +217,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// One frame of 0.02 s: Start, FixedUpdate, triggers, Update, coroutines, OnGUI (once more
-		/// before, as Unity's input event, when a click or typed text is queued), then Destroy and a
-		/// level that LoadLevel asked for.
+		/// before, as Unity's input event, when a click or typed text is queued), then Destroy, the
+		/// keys noted for GetKeyDown, and a level that LoadLevel asked for.
 		/// </summary>
 		public static void Frame()
 		{
@@ -243,6 +250,7 @@ namespace UnityEngine
 				scene.Remove(o);
 			}
 			destroying.Clear();
+			Input.lastKeys = new HashSet<KeyCode>(Input.keys);
 			if (Application.levelToLoad >= 0)
 				Load(Application.levelToLoad);
 		}
