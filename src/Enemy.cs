@@ -37,7 +37,7 @@ public class Enemy : MonoBehaviour
 	{
 		// Player lookup is repeated every frame until found; with no player MoveToAttack keeps to the path.
 		if(!player)
-			player = (GameObject)GameObject.FindGameObjectWithTag("Player");
+			player = GameObject.FindGameObjectWithTag("Player");
 				
 		MoveToAttack();
 	}

@@ -13,7 +13,7 @@ public class Ship : MonoBehaviour
 	void Update () 
 	{
 		if(!player)
-			player = (GameObject)GameObject.FindGameObjectWithTag("Player");
+			player = GameObject.FindGameObjectWithTag("Player");
 
 		// Same win threshold the HUD uses.
 		if(Gui.score >= Gui.numberOfParts)
