@@ -8,7 +8,7 @@ public class SoundSource : MonoBehaviour
 	/// <summary>
 	/// true means a toggle is in progress and further toggles are blocked.
 	/// </summary>
-	private bool canSwitch = false;
+	private bool switching = false;
 	
 	public void Awake()
 	{
@@ -30,9 +30,9 @@ public class SoundSource : MonoBehaviour
 	
 	public IEnumerator SwitchSoundOff()
 	{
-		if(!canSwitch)
+		if(!switching)
 		{
-			canSwitch = true;
+			switching = true;
 			soundOn = !soundOn;
 			
 			if(soundOn)
@@ -42,7 +42,7 @@ public class SoundSource : MonoBehaviour
 				audio.volume = 0;
 			
 			yield return new WaitForSeconds(0.3f);
-			canSwitch = false;
+			switching = false;
 		}
 	}
 }
