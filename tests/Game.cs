@@ -50,7 +50,7 @@ public class Game
 	protected static List<Enemy> Enemies() => Host.scene.Where(o => o.name == "Enemy(Clone)").Select(o => (Enemy)o.GetComponent(typeof(Enemy))).ToList();
 
 	/// <summary>
-	/// Scene 1 started on its own, as the design allows; after one frame the first enemy is out.
+	/// Scene 1 started on its own; after one frame the first enemy is out.
 	/// </summary>
 	protected static void LoadCave()
 	{
